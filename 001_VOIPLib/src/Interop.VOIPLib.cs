@@ -58,53 +58,42 @@ namespace VOIPLib {
     }
 
     /// <summary>
-    /// ComVisible(false) keeps these delegates out of any exported type library. TypeLibType 16 is
-    /// the hidden flag.
+    /// ComVisible(false) keeps these delegates out of any exported type library. TypeLibType is not
+    /// allowed on a delegate, so they carry no hidden flag.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_CodecEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string capName, int capNumber);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_ConnectedEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string RemoteUserName);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_DisconnectedEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string RemoteUserName);
 
     /// <summary>
     /// This delegate keeps the short Err first, matching DispId 1.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_ErrorEventHandler(short Err, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string msg);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_ReceivedCallEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string RemoteUserName);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_RegisteredWithGatekeeperEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_RemoteBusyEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_RemoteRingingEventHandler();
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_RemoteUserInputEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string InputStr);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_SoundRxDeviceEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string device);
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void _IH323Events_SoundTxDeviceEventHandler([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string device);
 }

@@ -50,7 +50,7 @@ namespace Version2_0
 		/// <summary>
 		/// Numeric error IDs as the server reports them. Only Logon_InvalidUserPass is acted on
 		/// inside ProcessXML. The rest reach callers through the description passed to
-		/// Message.ResponseReceived.
+		/// Message.ResponseReceived, or through OnError when the reply answers no pending Message.
 		/// </summary>
 		public enum ZError
 		{
@@ -87,7 +87,7 @@ AddContactRequest_ContactNameIsRequired=9004
 		#endregion 
 
 		#region Variables
-		private const string hostname="billing.voiceprovider.example";
+		internal static string hostname="billing.voiceprovider.example";
 		public int port=1730;
 		/// <summary>
 		/// Milliseconds between heartbeats, so one beat every 15 seconds once logged on.
@@ -409,6 +409,7 @@ AddContactRequest_ContactNameIsRequired=9004
 				if(OnXMLException!=null)
 					OnXMLException(ex);
 				} 
+			bool answered=false;
 			for(int i=0;i<theData.Results.Count;i++)
 			{
 				// Result names match case-insensitively. Unknown names map to -1 and raise no
@@ -466,6 +467,7 @@ AddContactRequest_ContactNameIsRequired=9004
 			{
 				// All errors in the document are joined with ". ". For example, "A" and "B" give
 				// "A. B", and no errors give an empty description.
+				answered=true;
 				string Description=theData.Errors.Count>0?theData.Errors[0].Description:"";
 				for(int j=1; j<theData.Errors.Count;j++)
 				{
@@ -550,6 +552,10 @@ AddContactRequest_ContactNameIsRequired=9004
 						theSocket.Close();
 						if(OnInvalidUserPass !=null)
 							OnInvalidUserPass();
+						break;
+					default:
+						if(!answered && OnError!=null)
+							OnError((ZError)theData.Errors[i].ID,theData.Errors[i].Description);
 						break;
 				}
 			}

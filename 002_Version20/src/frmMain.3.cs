@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ZPhone;
+using static Version2_0.ZPhone;
 using System.Collections;
 using System.ComponentModel;
 using Version2_0;
@@ -79,6 +79,7 @@ namespace Version2_0
 		private void butPC2PC_Hangup_Click(object sender, System.EventArgs e)
 		{
 			//disconnect
+			thePhone.LeaveConference(conferenceID);
 			axH323.Hangup();
 		}
 

@@ -144,7 +144,7 @@ namespace Version2_0
 				// Read while the window handle is created, so the saved OnTop flag applies before
 				// the form first shows.
 				if (Entry.UserApplicationRegistryKey.GetValue("OnTop", Boolean.FalseString).ToString().Equals(Boolean.TrueString))
-					cp.ExStyle|=Win32.WindowStyles.WS_EX_TOPMOST;
+					cp.ExStyle|=Win32.WS_EX_TOPMOST;
 				return cp;
 			}
 		}
@@ -259,9 +259,9 @@ namespace Version2_0
 					// NOMOVE and NOSIZE make SetWindowPos change only the z-order; the zero
 					// position and size are ignored.
 					if (value == true)
-						Win32.SetWindowPos(Handle, Win32.HWND_TOPMOST, 0, 0, 0, 0, Win32.SetWindowPosFlags.SWP_NOMOVE | Win32.SetWindowPosFlags.SWP_NOSIZE);
+						Win32.SetWindowPos(Handle, Win32.HWND_TOPMOST, 0, 0, 0, 0, Win32.SWP_NOMOVE | Win32.SWP_NOSIZE);
 					else
-						Win32.SetWindowPos(Handle, Win32.HWND_NOTOPMOST, 0, 0, 0, 0, Win32.SetWindowPosFlags.SWP_NOMOVE | Win32.SetWindowPosFlags.SWP_NOSIZE);
+						Win32.SetWindowPos(Handle, Win32.HWND_NOTOPMOST, 0, 0, 0, 0, Win32.SWP_NOMOVE | Win32.SWP_NOSIZE);
 				}
 			}
 		}
