@@ -346,7 +346,7 @@ namespace Version2_0
 			//first search the open dialogs for a match
 			for(int i=0;i<editDialogs.Count;i++)
 			{
-				if(r==((ContactDetails)editDialogs[i]).theContact)
+				if(editDialogs[i] is ContactDetails && r==((ContactDetails)editDialogs[i]).theContact)
 				{
 					//already have it open - bring it to the front
 					((Form)editDialogs[i]).Activate();
@@ -411,7 +411,7 @@ namespace Version2_0
 						//close all edit dialog boxes
 						for(int i=0;i<editDialogs.Count;i++)
 						{
-							if(c==((ContactDetails)editDialogs[i]).theContact)
+							if(editDialogs[i] is ContactDetails && c==((ContactDetails)editDialogs[i]).theContact)
 								((Form)editDialogs[i]).Close();
 						}
 
@@ -439,7 +439,7 @@ namespace Version2_0
 							//close all edit dialog boxes
 							for(int i=0;i<editDialogs.Count;i++)
 							{
-								if(c==((ContactDetails)editDialogs[i]).theContact)
+								if(editDialogs[i] is ContactDetails && c==((ContactDetails)editDialogs[i]).theContact)
 									((Form)editDialogs[i]).Close();
 							}
 
