@@ -11,6 +11,18 @@ namespace Version2_0
 	/// </summary>
 	public class Entry
 	{
+		/// <summary>
+		/// Opens a web page. Mono's shell execute does not hand an address to xdg-open, so off
+		/// Windows the page goes to xdg-open, which opens the user's browser.
+		/// </summary>
+		public static void OpenUrl(string url)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+			else
+				System.Diagnostics.Process.Start(url);
+		}
+
 		public static bool alphamode;
 		public static RegistryKey UserApplicationRegistryKey;
 		public static Mixer theMixer;

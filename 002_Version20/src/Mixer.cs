@@ -424,7 +424,7 @@ namespace Version2_0
                 // Entry i sits at paDetails + i * cbDetails. For example, entry 2 of 72-byte
                 // entries starts 144 bytes in.
                 MIXERCONTROLDETAILS_LISTTEXT DetailsData = (MIXERCONTROLDETAILS_LISTTEXT)
-                    Marshal.PtrToStructure(new IntPtr(details.paDetails.ToInt32() + i * details.cbDetails),
+                    Marshal.PtrToStructure(new IntPtr(details.paDetails.ToInt64() + i * details.cbDetails),
                     typeof(MIXERCONTROLDETAILS_LISTTEXT));
                 
                 MIXERLINE Mixerline = new MIXERLINE();
@@ -591,21 +591,21 @@ namespace Version2_0
             mixerGetControlDetails(m_hMixer, ref details, MIXER_OBJECTF_HMIXER | MIXER_GETCONTROLDETAILSF_VALUE);
 
             MIXERCONTROLDETAILS_BOOLEAN DetailsData = (MIXERCONTROLDETAILS_BOOLEAN)
-                    Marshal.PtrToStructure(new IntPtr(details.paDetails.ToInt32() + WaveIn_MUX_MicrophoneIndex * details.cbDetails),
+                    Marshal.PtrToStructure(new IntPtr(details.paDetails.ToInt64() + WaveIn_MUX_MicrophoneIndex * details.cbDetails),
                     typeof(MIXERCONTROLDETAILS_BOOLEAN));
             
             // Zero every slot. A freshly constructed MIXERCONTROLDETAILS_BOOLEAN has fValue 0.
             for (int j = 0; j < WaveIn_MUX.cMultipleItems; j++)
             {
                 DetailsData= new MIXERCONTROLDETAILS_BOOLEAN();
-                Marshal.StructureToPtr(DetailsData, new IntPtr(details.paDetails.ToInt32() + j * details.cbDetails),
+                Marshal.StructureToPtr(DetailsData, new IntPtr(details.paDetails.ToInt64() + j * details.cbDetails),
                     true);
             }
             DetailsData = new MIXERCONTROLDETAILS_BOOLEAN();
             DetailsData.fValue = 1;
             // Slot offset is WaveIn_MUX_MicrophoneIndex * 4. For example, index 3 writes at byte
             // 12.
-            Marshal.StructureToPtr(DetailsData, new IntPtr(details.paDetails.ToInt32() + WaveIn_MUX_MicrophoneIndex * details.cbDetails),
+            Marshal.StructureToPtr(DetailsData, new IntPtr(details.paDetails.ToInt64() + WaveIn_MUX_MicrophoneIndex * details.cbDetails),
                     true);
 
             mixerSetControlDetails(m_hMixer, ref  details , MIXER_OBJECTF_HMIXER | MIXER_SETCONTROLDETAILSF_VALUE);
@@ -633,7 +633,7 @@ namespace Version2_0
                 mixerGetControlDetails(m_hMixer, ref details, MIXER_OBJECTF_HMIXER | MIXER_GETCONTROLDETAILSF_VALUE);
 
                 MIXERCONTROLDETAILS_BOOLEAN DetailsData = (MIXERCONTROLDETAILS_BOOLEAN)
-                        Marshal.PtrToStructure(new IntPtr(details.paDetails.ToInt32() + WaveIn_MUX_MicrophoneIndex * details.cbDetails),
+                        Marshal.PtrToStructure(new IntPtr(details.paDetails.ToInt64() + WaveIn_MUX_MicrophoneIndex * details.cbDetails),
                         typeof(MIXERCONTROLDETAILS_BOOLEAN));
                 Marshal.FreeCoTaskMem(details.paDetails);
                 if(DetailsData.fValue!=1)

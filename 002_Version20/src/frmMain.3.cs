@@ -590,7 +590,7 @@ namespace Version2_0
                     break;
 
 				case "SHOWMETHEPIZZA":
-					Process.Start("http://www.dominos.com.au/");
+					Entry.OpenUrl("http://www.dominos.com.au/");
 					txtSecret.Text="";
 					break;
 				case "CHAT":
@@ -883,12 +883,12 @@ namespace Version2_0
 			if(thePhone.IsConnected)
 			{
 				if(Entry.alphamode)
-					Process.Start(string.Format("http://omega.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(txtUsername.Text),Uri.EscapeDataString(txtPassword.Text))); 
+					Entry.OpenUrl(string.Format("http://omega.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(txtUsername.Text),Uri.EscapeDataString(txtPassword.Text))); 
 				else
-					Process.Start(string.Format("http://www.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(txtUsername.Text),Uri.EscapeDataString(txtPassword.Text))); 
+					Entry.OpenUrl(string.Format("http://www.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(txtUsername.Text),Uri.EscapeDataString(txtPassword.Text))); 
 			}
 			else
-				Process.Start("http://www.portal.example/"); 
+				Entry.OpenUrl("http://www.portal.example/"); 
 		}
 	}
 }

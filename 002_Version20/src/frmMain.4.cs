@@ -387,7 +387,7 @@ namespace Version2_0
 
 		private void linkSignup_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("https://www.signup.example/");
+			Entry.OpenUrl("https://www.signup.example/");
 		}
 		
 		private void butOptions_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
