@@ -23,16 +23,29 @@ namespace Version2_0.Tests
 			if (Server != null) return;
 			Server = new PhoneServer.Server(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "accounts.txt"));
 			Server.Start();
-			Entry.UserApplicationRegistryKey = null;
 			Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegistryPath);
 			k.SetValue("Username", "alice"); k.SetValue("X", 40); k.SetValue("Y", 30); k.SetValue("Splash", "False");
-			Thread t = new Thread(() => Entry.Main(new string[0]));
-			t.SetApartmentState(ApartmentState.STA);
-			t.IsBackground = true;
-			t.Start();
+			Start();
+		}
+
+		static Thread program;
+		/// <summary>Starts the program the way its command line does, on a thread of its own.</summary>
+		public static void Start()
+		{
+			program = new Thread(() => Entry.Main(new string[0]));
+			program.SetApartmentState(ApartmentState.STA);
+			program.IsBackground = true;
+			program.Start();
 			WaitFor(() => Application.OpenForms.OfType<frmMain>().Any(f => f.IsHandleCreated && f.Visible), null);
 			Main = Application.OpenForms.OfType<frmMain>().First();
-			WaitFor(() => Get<bool>(Main, "mInitialized"), null);
+			WaitFor(() => Get<bool>(Main, "mInitialized"), Main);
+		}
+		/// <summary>Closes the main window (logging off first, as a user would) and starts the program again.</summary>
+		public static void Restart()
+		{
+			Close(Main);
+			Assert.True(program.Join(15000));
+			Start();
 		}
 
 		public static string RegistryPath = @"Software\Version2_0\Version2_0";
@@ -78,6 +91,86 @@ namespace Version2_0.Tests
 		}
 		/// <summary>Raises a control's Click the way a mouse click does.</summary>
 		public static void Click(Control c) { Call(c, "OnClick", EventArgs.Empty); }
+		public static void Click(frmMain f, string control) { Ui(f, () => Click(Get<Control>(f, control))); }
+		public static string Text(frmMain f, string control) { return Ui(f, () => Get<Control>(f, control).Text); }
+		public static void SetText(frmMain f, string control, string text) { Ui(f, () => { Get<Control>(f, control).Text = text; }); }
+		public static string State(frmMain f) { return Ui(f, () => Get<object>(f, "mCurrentState").ToString()); }
+		public static string PhoneState(frmMain f) { return Ui(f, () => Get<object>(f, "mCurrentPhoneState").ToString()); }
+
+		/// <summary>The main window logged on as the given user, from the login screen.</summary>
+		public static frmMain LoggedOn(string user, string password)
+		{
+			LogOff(Main);
+			Logon(Main, user, password);
+			return Main;
+		}
+		public static void Logon(frmMain f, string user, string password)
+		{
+			SetText(f, "txtUsername", user);
+			SetText(f, "txtPassword", password);
+			Click(f, "butLogon");
+			WaitFor(() => State(f) == "Phone2Phone", null);
+		}
+		public static void LogOff(frmMain f)
+		{
+			if (State(f) != "Login")
+			{
+				Click(f, "butLogout");
+				WaitFor(() => State(f) == "Login", null);
+			}
+		}
+		/// <summary>Logs off through the Logout button, then closes the window.</summary>
+		public static void Close(frmMain f)
+		{
+			LogOff(f);
+			Ui(f, f.Close);
+		}
+		/// <summary>The open window of the given type (a dialog or a message box), once it shows.</summary>
+		public static Form Window(string typeName)
+		{
+			Form found = null;
+			WaitFor(() => (found = Application.OpenForms.Cast<Form>().FirstOrDefault(w => w.GetType().Name == typeName && w.Visible)) != null, null);
+			return found;
+		}
+		public static void Answer(Form dialog, DialogResult r) { Ui(dialog, () => { dialog.DialogResult = r; }); }
+
+		/// <summary>A plain protocol client of the test's own, logged on and online.</summary>
+		public static ZPhone Client(string user, string password)
+		{
+			ZPhone p = new ZPhone();
+			ManualResetEvent on = new ManualResetEvent(false);
+			p.OnConnect += () => p.Logon(user, password);
+			p.OnLogon += ip => on.Set();
+			p.Connect();
+			Assert.True(on.WaitOne(10000));
+			p.SetStatus(ZPhone.Status.Online);
+			return p;
+		}
+		public static bool Request(ZPhone p, ZPhone.Message m)
+		{
+			bool result = false;
+			ManualResetEvent done = new ManualResetEvent(false);
+			m.ResponseReceived += (mm, r, d, cd) => { result = r; done.Set(); };
+			p.Send(m);
+			Assert.True(done.WaitOne(10000));
+			return result;
+		}
+
+		static bool contacts;
+		/// <summary>alice has the phone contact Abe and the PC contact Bob (BobPC), and bob has Alice (AlicePC).</summary>
+		public static void Contacts()
+		{
+			if (contacts) return;
+			ZPhone a = Client("alice", "secret1"), b = Client("bob", "secret2");
+			Assert.True(Request(a, a.AddContactNumber("Abe", "0299111111", "Home", false, true)));
+			Assert.True(Request(a, a.AddContactRequest("BobPC", "hi", "Bob")));
+			Assert.True(Request(b, b.AddContactRequestResponse(true, "AlicePC", false)));
+			Assert.True(Request(a, a.AddContactNumber("Bob", "0400000002", "Mobile", true, true)));
+			Assert.True(Request(b, b.AddContactRequest("AlicePC", "hi", "Alice")));
+			Assert.True(Request(a, a.AddContactRequestResponse(true, "BobPC", false)));
+			a.Logoff(); b.Logoff();
+			contacts = true;
+		}
 	}
 
 	[CollectionDefinition("app")]

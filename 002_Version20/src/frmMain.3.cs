@@ -417,6 +417,7 @@ namespace Version2_0
 
 						//delete the whole contact - send message
 						ZPhone.Message m = thePhone.DeleteContact(c.Name);
+						c.Delete();
 						Messages.Add(m,c);
 						m.ResponseReceived+=new ZPhone.Message.ResponseReceivedHandler(DeleteResponseReceived);
 						thePhone.Send(m);
@@ -445,6 +446,7 @@ namespace Version2_0
 
 							//delete the whole contact - send message
 							ZPhone.Message m = thePhone.DeleteContact(c.Name);
+							c.Delete();
 							Messages.Add(m,c);
 							m.ResponseReceived+=new ZPhone.Message.ResponseReceivedHandler(DeleteResponseReceived);
 							thePhone.Send(m);
@@ -453,6 +455,7 @@ namespace Version2_0
 						{
 							//delete the number
 							ZPhone.Message m = thePhone.DeleteContactNumber(c.Name,n.Description);
+							n.Delete();
 							Messages.Add(m,n);
 							m.ResponseReceived+=new ZPhone.Message.ResponseReceivedHandler(DeleteResponseReceived);
 							thePhone.Send(m);

@@ -1,0 +1,143 @@
+using System.Data;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static Version2_0.Tests.App;
+
+namespace Version2_0.Tests
+{
+	/// <summary>Log on and off, contacts and presence against the phone server stand-in.</summary>
+	[Collection("app")]
+	public class LogonTests
+	{
+		static string[] Tree(frmMain f)
+		{
+			return Ui(f, () => Get<TreeView>(f, "treeView1").Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + n.ImageIndex).ToArray());
+		}
+
+		[Fact]
+		public void LogonFillsTheContactTreeAndLogoffReturnsToLogin()
+		{
+			Contacts();
+			frmMain f = LoggedOn("alice", "secret1");
+			WaitFor(() => Get<Control>(f, "treeView1").Visible, f);
+			// Abe has no PC name (icon 1), Bob is offline (icon 2); both offline, so by name
+			WaitFor(() => Tree(f).Length == 2, null);
+			Assert.Equal(new[] { "Abe:1", "Bob:2" }, Tree(f));
+			Assert.Equal(2, Ui(f, () => Get<CellData>(f, "cellData1").Sources.Count));
+			Assert.Equal("Ready", Ui(f, () => Get<string>(f, "LoginMessage")));
+			Click(f, "butLogout");
+			WaitFor(() => State(f) == "Login", null);
+			Assert.True(Ui(f, () => Get<Control>(f, "txtUsername").Visible));
+			LogOff(f);
+		}
+
+		[Fact]
+		public void LogonFailuresShowTheirMessages()
+		{
+			LogOff(Main);
+			frmMain f = Main;
+			SetText(f, "txtUsername", "alice");
+			SetText(f, "txtPassword", "wrong");
+			Click(f, "butLogon");
+			WaitFor(() => Get<string>(f, "LoginMessage") == "Invalid Username/Password", f);
+			Assert.Equal("Login", State(f));
+
+			Server.Stop();
+			try
+			{
+				SetText(f, "txtPassword", "secret1");
+				Click(f, "butLogon");
+				WaitFor(() => Get<string>(f, "LoginMessage") == "Unable to connect to server", f);
+			}
+			finally { Server.Start(); }
+			LogOff(f);
+		}
+
+		[Fact]
+		public void LogonElsewhereAndLostConnection()
+		{
+			frmMain f = LoggedOn("carol", "secret3");
+			ZPhone other = Client("carol", "secret3");
+			WaitFor(() => Get<string>(f, "LoginMessage") == "Multiple user logons detected", f);
+			Assert.Equal("Login", State(f));
+			other.Logoff();
+
+			Logon(f, "carol", "secret3");
+			Server.Stop();
+			WaitFor(() => Get<string>(f, "LoginMessage") == "Connection to server lost", f);
+			Assert.True(Ui(f, () => Get<System.Windows.Forms.Timer>(f, "timerReconnect").Enabled));
+			Server.Start();
+			// the reconnect timer logs on again
+			WaitFor(() => State(f) == "Phone2Phone", null, 20000);
+			LogOff(f);
+		}
+
+		[Fact]
+		public void PresenceChangesReIconAndResortTheTree()
+		{
+			Contacts();
+			frmMain f = LoggedOn("alice", "secret1");
+			WaitFor(() => Tree(f).Length == 2, null);
+			ZPhone bob = Client("bob", "secret2");
+			WaitFor(() => Tree(f)[0] == "Bob:3", null);
+			Assert.Equal("Bob is online", Ui(f, () => Get<string>(f, "Message")));
+			bob.SetStatus(ZPhone.Status.Busy);
+			WaitFor(() => Tree(f)[0] == "Bob:4", null);
+			bob.SetStatus(ZPhone.Status.Invisible);
+			WaitFor(() => Tree(f)[1] == "Bob:2", null);
+			Assert.Equal("Bob has gone offline", Ui(f, () => Get<string>(f, "Message")));
+			bob.Logoff();
+
+			// own status from the LED menu reaches the server: bob sees alice busy
+			bob = Client("bob", "secret2");
+			ZPhone.Status seen = ZPhone.Status.Offline;
+			bob.OnStateChanged += (pc, st) => seen = st;
+			Ui(f, () => Call(f, "mnuChangeStatusBusy_Click", null, System.EventArgs.Empty));
+			WaitFor(() => seen == ZPhone.Status.Busy, null);
+			Assert.True(Ui(f, () => Get<MenuItem>(f, "mnuChangeStatusBusy").Checked));
+			bob.Logoff();
+			LogOff(f);
+		}
+
+		[Fact]
+		public void ContactsAreAddedRemovedAndRequestsAuthorised()
+		{
+			Contacts();
+			frmMain f = LoggedOn("alice", "secret1");
+			WaitFor(() => Tree(f).Length == 2, null);
+
+			// add a phone contact with one number through ContactDetails
+			Click(f, "butAddContact");
+			Form cd = Window("ContactDetails");
+			Ui(cd, () =>
+			{
+				Get<Control>(cd, "txtContactName").Text = "Zed";
+				Get<CellData.ContactsRow>(cd, "theContact").Name = "Zed";
+				DataViewManager dvm = Get<DataViewManager>(cd, "dvm");
+				DataRowView n = ((DataRowView)cd.BindingContext[dvm, "Contacts"].Current).CreateChildView("Contacts_Numbers").AddNew();
+				n["Number"] = "0288888888"; n["Description"] = "Work"; n.EndEdit();
+				Click(Get<Control>(cd, "butApply"));
+			});
+			WaitFor(() => Tree(f).Any(n => n.StartsWith("Zed:")), null);
+
+			// remove it again, answering the question
+			Ui(f, () => { TreeView t = Get<TreeView>(f, "treeView1"); t.SelectedNode = t.Nodes.Cast<TreeNode>().First(n => n.Text == "Zed"); });
+			f.BeginInvoke(new MethodInvoker(() => Click(Get<Control>(f, "butRemoveContact"))));
+			Answer(Window("MessageBoxForm"), DialogResult.OK);
+			WaitFor(() => !Tree(f).Any(n => n.StartsWith("Zed:")), null);
+
+			// an incoming request opens frmReceiveInvite; Accept authorises the requester
+			ZPhone carol = Client("carol", "secret3");
+			ManualResetEvent authorised = new ManualResetEvent(false);
+			carol.OnContactAuthorized += pc => { if (pc == "AlicePC") authorised.Set(); };
+			Assert.True(Request(carol, carol.AddContactRequest("AlicePC", "please", "Alice")));
+			Form invite = Window("frmReceiveInvite");
+			Ui(invite, () => Click(Get<Control>(invite, "butAccept")));
+			Assert.True(authorised.WaitOne(10000));
+			carol.Logoff();
+			LogOff(f);
+		}
+	}
+}
