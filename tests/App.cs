@@ -41,10 +41,11 @@ namespace Version2_0.Tests
 			WaitFor(() => Get<bool>(Main, "mInitialized"), Main);
 		}
 		/// <summary>Closes the main window (logging off first, as a user would) and starts the program again.</summary>
-		public static void Restart()
+		public static void Restart(Action beforeStart = null)
 		{
 			Close(Main);
 			Assert.True(program.Join(15000));
+			beforeStart?.Invoke();
 			Start();
 		}
 
@@ -92,6 +93,11 @@ namespace Version2_0.Tests
 		/// <summary>Raises a control's Click the way a mouse click does.</summary>
 		public static void Click(Control c) { Call(c, "OnClick", EventArgs.Empty); }
 		public static void Click(frmMain f, string control) { Ui(f, () => Click(Get<Control>(f, control))); }
+		/// <summary>Clicks without waiting, for a click that opens a modal window.</summary>
+		public static void ClickAsync(Control on, Control c) { on.BeginInvoke(new MethodInvoker(() => Click(c))); }
+		/// <summary>The sound the winmm stand-in is looping, or null.</summary>
+		[System.Runtime.InteropServices.DllImport("libwinmm.so")]
+		public static extern string stub_playing();
 		public static string Text(frmMain f, string control) { return Ui(f, () => Get<Control>(f, control).Text); }
 		public static void SetText(frmMain f, string control, string text) { Ui(f, () => { Get<Control>(f, control).Text = text; }); }
 		public static string State(frmMain f) { return Ui(f, () => Get<object>(f, "mCurrentState").ToString()); }
@@ -132,7 +138,13 @@ namespace Version2_0.Tests
 			WaitFor(() => (found = Application.OpenForms.Cast<Form>().FirstOrDefault(w => w.GetType().Name == typeName && w.Visible)) != null, null);
 			return found;
 		}
-		public static void Answer(Form dialog, DialogResult r) { Ui(dialog, () => { dialog.DialogResult = r; }); }
+		/// <summary>Answers a modal window, then disposes it once it is closed (Mono fails finalizing an owned form).</summary>
+		public static void Answer(Form dialog, DialogResult r)
+		{
+			Ui(dialog, () => { dialog.DialogResult = r; });
+			WaitFor(() => !dialog.Visible, null);
+			Ui(Main, dialog.Dispose);
+		}
 
 		/// <summary>A plain protocol client of the test's own, logged on and online.</summary>
 		public static ZPhone Client(string user, string password)

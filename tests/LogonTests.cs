@@ -29,7 +29,7 @@ namespace Version2_0.Tests
 			Assert.Equal("Ready", Ui(f, () => Get<string>(f, "LoginMessage")));
 			Click(f, "butLogout");
 			WaitFor(() => State(f) == "Login", null);
-			Assert.True(Ui(f, () => Get<Control>(f, "txtUsername").Visible));
+			WaitFor(() => Get<Control>(f, "txtUsername").Visible, f);
 			LogOff(f);
 		}
 

@@ -11,6 +11,12 @@ namespace Version2_0.Tests
 		[Fact]
 		public void EntryShowsTheLoginScreenWithSavedSettings()
 		{
+			Restart(() =>
+			{
+				Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegistryPath);
+				k.SetValue("Username", "alice"); k.SetValue("X", 40); k.SetValue("Y", 30);
+			});
+			WaitFor(() => Get<Control>(Main, "butLogon").Enabled, Main);
 			Ui(Main, () =>
 			{
 				Assert.Equal("alice", Get<Control>(Main, "txtUsername").Text);

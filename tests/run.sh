@@ -6,8 +6,9 @@ dotnet build Version2_0.slnx -nologo -v q -clp:NoSummary
 RUNNER="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 OUT=tests/bin/Debug/net48
 export HOME="$(mktemp -d)" MONO_IOMAP=all BROWSER="$PWD/stubs/browser.sh" BROWSER_LOG="$(mktemp)"
+rm -f "$OUT/results.xml"
 set +e
-xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" "$OUT/Version2_0.Tests.dll" -noshadow -parallel none -xml "$OUT/results.xml"
+xvfb-run -a -s "-screen 0 1024x768x24" mono --debug "$RUNNER" "$OUT/Version2_0.Tests.dll" -noshadow -parallel none -xml "$OUT/results.xml"
 set -e
 python3 - "$OUT/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET

@@ -931,9 +931,14 @@ AddContactRequest_ContactNameIsRequired=9004
 		
 		public void Send(Message m)
 		{
-			// The Message is stored under the msgID that Send returns. Sending the same Message
-			// twice stores it under two IDs.
-			this.PendingMessages.Add(this.Send(m.mMessage),m);
+			// The Message is stored under the msgID that Send is about to use, before the request
+			// goes out, so a quick reply finds it. Sending the same Message twice stores it under
+			// two IDs.
+			lock(PendingMessages)
+			{
+				this.PendingMessages.Add(mID+1,m);
+				this.Send(m.mMessage);
+			}
 		}
 		private Hashtable PendingMessages=new Hashtable();
 		#endregion
