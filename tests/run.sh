@@ -8,7 +8,7 @@ OUT=tests/bin/Debug/net48
 export HOME="$(mktemp -d)" MONO_IOMAP=all BROWSER="$PWD/stubs/browser.sh" BROWSER_LOG="$(mktemp)"
 rm -f "$OUT/results.xml"
 set +e
-xvfb-run -a -s "-screen 0 1024x768x24" mono --debug "$RUNNER" "$OUT/Version2_0.Tests.dll" -noshadow -parallel none -verbose -xml "$OUT/results.xml"
+timeout 900 xvfb-run -a -s "-screen 0 1024x768x24" mono --debug "$RUNNER" "$OUT/Version2_0.Tests.dll" -noshadow -parallel none -verbose -xml "$OUT/results.xml"
 set -e
 python3 - "$OUT/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
