@@ -13,7 +13,7 @@ namespace Version2_0.Tests
 	/// Starts the phone server stand-in in-process and the program as Entry.Main starts it, on its own UI
 	/// thread; tests drive the forms through Invoke on that thread.
 	/// </summary>
-	public class App : IDisposable
+	public class App
 	{
 		public static PhoneServer.Server Server;
 		public static frmMain Main;
@@ -50,8 +50,6 @@ namespace Version2_0.Tests
 		}
 
 		public static string RegistryPath = @"Software\Version2_0\Version2_0";
-
-		public void Dispose() { }
 
 		public static T Ui<T>(Control on, Func<T> f) { return (T)on.Invoke(f); }
 		public static void Ui(Control on, Action a) { on.Invoke(a); }

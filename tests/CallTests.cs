@@ -18,6 +18,17 @@ namespace Version2_0.Tests
 			return bob;
 		}
 
+		/// <summary>The peer creates a conference call and joins it, as the program's caller side does.</summary>
+		static string Conference(ZPhone peer)
+		{
+			string id = null;
+			peer.OnConferenceCreate += (ok, c) => id = c;
+			peer.CreateConferenceCall(false, false, false, false, false, false);
+			WaitFor(() => id != null, null);
+			peer.JoinConference(id);
+			return id;
+		}
+
 		[Fact]
 		public void PCToPCCallOutAnsweredAndHungUp()
 		{
@@ -52,11 +63,7 @@ namespace Version2_0.Tests
 			Contacts();
 			frmMain f = LoggedOn("alice", "secret1");
 			ZPhone bob = BobOnline(f);
-			string id = null;
-			bob.OnConferenceCreate += (ok, c) => id = c;
-			bob.CreateConferenceCall(false, false, false, false, false, false);
-			WaitFor(() => id != null, null);
-			bob.JoinConference(id);
+			string id = Conference(bob);
 			Assert.True(Request(bob, bob.InviteUserToConferenceCall("AlicePC", false, false, false, false, false, true)));
 
 			WaitFor(() => PhoneState(f) == "PC2PC_Incomming", null);
@@ -81,12 +88,9 @@ namespace Version2_0.Tests
 			Contacts();
 			frmMain f = LoggedOn("alice", "secret1");
 			ZPhone bob = BobOnline(f);
-			string reason = null, id = null;
+			string reason = null;
 			bob.OnConferenceRemoteuserRejectInvite += (pc, r) => reason = r;
-			bob.OnConferenceCreate += (ok, c) => id = c;
-			bob.CreateConferenceCall(false, false, false, false, false, false);
-			WaitFor(() => id != null, null);
-			bob.JoinConference(id);
+			Conference(bob);
 
 			// Don't answer sends the message typed into frmRequestInvite
 			Assert.True(Request(bob, bob.InviteUserToConferenceCall("AlicePC", false, false, false, false, false, true)));
