@@ -40,10 +40,10 @@ namespace Version2_0.Tests
 			Main = Application.OpenForms.OfType<frmMain>().First();
 			WaitFor(() => Get<bool>(Main, "mInitialized"), Main);
 		}
-		/// <summary>Closes the main window (logging off first, as a user would) and starts the program again.</summary>
+		/// <summary>Closes the main window as it is (logged on or not) and starts the program again.</summary>
 		public static void Restart(Action beforeStart = null)
 		{
-			Close(Main);
+			Ui(Main, Main.Close);
 			Assert.True(program.Join(15000));
 			beforeStart?.Invoke();
 			Start();
@@ -108,12 +108,21 @@ namespace Version2_0.Tests
 			Logon(Main, user, password);
 			return Main;
 		}
+		/// <summary>Logs on and waits for the SMS history that the logon fetches (a stopped server would fail it).</summary>
 		public static void Logon(frmMain f, string user, string password)
 		{
-			SetText(f, "txtUsername", user);
-			SetText(f, "txtPassword", password);
-			Click(f, "butLogon");
-			WaitFor(() => State(f) == "Phone2Phone", null);
+			ManualResetEvent history = new ManualResetEvent(false);
+			ZPhone.SingleStringHandler h = reply => history.Set();
+			IPhone.OnReceiveMSG += h;
+			try
+			{
+				SetText(f, "txtUsername", user);
+				SetText(f, "txtPassword", password);
+				Click(f, "butLogon");
+				WaitFor(() => State(f) == "Phone2Phone", null);
+				Assert.True(history.WaitOne(10000));
+			}
+			finally { IPhone.OnReceiveMSG -= h; }
 		}
 		public static void LogOff(frmMain f)
 		{
@@ -122,12 +131,6 @@ namespace Version2_0.Tests
 				Click(f, "butLogout");
 				WaitFor(() => State(f) == "Login", null);
 			}
-		}
-		/// <summary>Logs off through the Logout button, then closes the window.</summary>
-		public static void Close(frmMain f)
-		{
-			LogOff(f);
-			Ui(f, f.Close);
 		}
 		/// <summary>The open window of the given type (a dialog or a message box), once it shows.</summary>
 		public static Form Window(string typeName)

@@ -107,7 +107,7 @@ namespace Version2_0.Tests
 			Ui(f, () => Call(f, "timerRinger_Tick", null, System.EventArgs.Empty));
 			WaitFor(() => reason == "Call timed out", null);
 			Assert.Equal(missed + 1, Ui(f, () => Get<ListBox>(f, "lstMissedCalls").Items.Count));
-			Assert.True(Ui(f, () => Get<Control>(f, "lstMissedCalls").Visible));
+			WaitFor(() => Get<Control>(f, "lstMissedCalls").Visible, f);
 
 			// the callee rejects an outgoing call: the reason is shown
 			string conference = null;

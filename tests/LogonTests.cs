@@ -30,7 +30,9 @@ namespace Version2_0.Tests
 			Click(f, "butLogout");
 			WaitFor(() => State(f) == "Login", null);
 			WaitFor(() => Get<Control>(f, "txtUsername").Visible, f);
-			LogOff(f);
+			// a log off is no lost connection: no message, no reconnect
+			Assert.Equal("", Ui(f, () => Get<string>(f, "LoginMessage")));
+			Assert.False(Ui(f, () => Get<System.Windows.Forms.Timer>(f, "timerReconnect").Enabled));
 		}
 
 		[Fact]

@@ -92,6 +92,7 @@ namespace Version2_0.Tests
 			frmMain f = LoggedOn("bob", "secret2");
 			Ui(f, () => Call(f, "AddMissedCall", "AlicePC"));
 			int missed = Ui(f, () => Get<ListBox>(f, "lstMissedCalls").Items.Count);
+			// closed while logged on
 			Restart();
 			Assert.Equal(new System.Drawing.Point((int)Key.GetValue("X"), (int)Key.GetValue("Y")), Ui(Main, () => Main.Location));
 			f = LoggedOn("bob", "secret2");

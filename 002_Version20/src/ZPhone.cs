@@ -344,6 +344,14 @@ AddContactRequest_ContactNameIsRequired=9004
 			catch(SocketException)
 			{
 
+				// Mono ends the read that Logoff's shutdown interrupts with an error where Windows
+				// gives the zero-byte read, so that read raises OnLogout here too.
+				if(!this.mConnected)
+				{
+					if(OnLogout!=null)
+						OnLogout();
+					return;
+				}
 				this.mConnected=false;
 
 				if(OnConnectionLost !=null)

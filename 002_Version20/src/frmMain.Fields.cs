@@ -294,8 +294,13 @@ namespace Version2_0
 
 		private void frmMain_Closing(object sender, CancelEventArgs e)
 		{
+			// The window is going: its log off must not be invoked into it once it has closed.
 			if (thePhone != null && thePhone.IsConnected)
+			{
+				thePhone.OnLogout -= new ZPhone.VoidHandler(thePhone_OnLogout);
+				thePhone.OnConnectionLost -= new ZPhone.VoidHandler(thePhone_OnConnectionLost);
 				thePhone.Logoff();
+			}
 			axH323.Hangup();
 
 			// The position is kept for the closed window, as the next start shows it.
