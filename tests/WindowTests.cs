@@ -154,6 +154,18 @@ namespace Version2_0.Tests
 			Ui(chat, chat.Close);
 			SetText(f, "txtSecret", "SHOWMETHEPIZZA");
 			Opened("http://www.dominos.com.au/");
+
+			// TEST toggles the taskbar button; the recreated window keeps running, its handlers subscribed once
+			bool taskbar = Ui(f, () => f.ShowInTaskbar);
+			ZPhone phone = Ui(f, () => Get<ZPhone>(f, "thePhone"));
+			SetText(f, "txtSecret", "TEST");
+			WaitFor(() => f.ShowInTaskbar != taskbar && f.IsHandleCreated, f);
+			Assert.Same(phone, Ui(f, () => Get<ZPhone>(f, "thePhone")));
+			Assert.Single(Get<Delegate>(phone, "OnStateChanged").GetInvocationList());
+			SetText(f, "txtSecret", "TEST");
+			WaitFor(() => f.ShowInTaskbar == taskbar && f.IsHandleCreated, f);
+			Assert.True(phone.IsConnected);
+			Assert.Equal("Phone2Phone", State(f));
 			LogOff(f);
 		}
 

@@ -292,6 +292,19 @@ namespace Version2_0
 			}
 		}
 
+		// Mono raises Load again when the window is recreated (ShowInTaskbar); Windows raises it once.
+		// Mono also reselects, at each new handle of the tree, a node selected before it had one, even
+		// a node since removed; the tree gets its handle here, so none is kept.
+		private bool mLoaded;
+		protected override void OnLoad(EventArgs e)
+		{
+			if (mLoaded)
+				return;
+			mLoaded = true;
+			IntPtr tree = treeView1.Handle;
+			base.OnLoad(e);
+		}
+
 		private void frmMain_Closing(object sender, CancelEventArgs e)
 		{
 			// The window is going: its log off must not be invoked into it once it has closed.
