@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -139,6 +140,13 @@ namespace Version2_0.Tests
 			Ui(f, () => Click(Get<Control>(Get<Control>(f, "keyPad1"), "butFive")));
 			Assert.EndsWith("5", Ui(f, () => ax.TonesSent));
 
+			// logging out during the call asks first, and Cancel keeps the call
+			f.BeginInvoke(new MethodInvoker(() => Click(Get<Control>(f, "butLogout"))));
+			Form ask = Window("MessageBoxForm");
+			Assert.Contains(Ui(ask, () => ask.Controls.OfType<Button>().Select(b => b.DialogResult).ToArray()), r => r == DialogResult.Cancel);
+			Answer(ask, DialogResult.Cancel);
+			Assert.Equal("PC2Phone", PhoneState(f));
+
 			Click(f, "butPC2PhoneHangup");
 			WaitFor(() => PhoneState(f) == "Idle", null);
 			LogOff(f);
@@ -159,11 +167,19 @@ namespace Version2_0.Tests
 		[Fact]
 		public void PhoneToPhoneNeedsAPinThenCallsAreListedAndDisconnected()
 		{
+			ZPhone carol = Client("carol", "secret3");
+			Assert.True(Request(carol, carol.AddContactNumber("Nod", "0299000001", "Home", false, false)));
+			carol.Logoff();
 			frmMain f = LoggedOn("carol", "secret3");
 			WaitFor(() => !Get<Control>(f, "pnlPhone2Phone").Enabled && !Get<Control>(f, "pnlSMS").Enabled, f);
 			Server.AddPin("carol", "Gold", "1", 5m);
 			Ui(f, () => Call(f, "tmrRefreshData_Tick", null, System.EventArgs.Empty));
 			WaitFor(() => Get<Control>(f, "pnlPhone2Phone").Enabled, f);
+
+			// a contact without a default number is no number to call
+			SetText(f, "txtPhone2PhoneTO", "Nod");
+			Click(f, "butInitiatePhone2Phone");
+			Assert.Equal("You have entered an invalid number", Ui(f, () => Get<string>(f, "Message")));
 
 			SetText(f, "txtPhone2PhoneTO", "0299555555");
 			Click(f, "butInitiatePhone2Phone");
@@ -184,13 +200,31 @@ namespace Version2_0.Tests
 		{
 			Server.AddPin("alice", "Gold", "1", 10m);
 			frmMain f = LoggedOn("alice", "secret1");
+			// the history reaches the data set on the window's thread
+			Thread ui = Ui(f, () => Thread.CurrentThread);
+			bool offUi = false;
+			Get<CellData>(f, "cellData1").SmsOut.RowChanged += (s, e) => offUi |= Thread.CurrentThread != ui;
 			SetText(f, "txtSMSTo", "0299555555");
-			SetText(f, "txtSMSMsg", "hello");
+			SetText(f, "txtSMSMsg", "1+1=2");
 			Assert.Equal("155/1", Text(f, "lblSMSSize"));
 			WaitFor(() => Get<Control>(f, "butSMSSend").Enabled, f);
 			Click(f, "butSMSSend");
 			WaitFor(() => Get<string>(f, "Message") == "SMS Sent", f);
-			WaitFor(() => Get<CellData>(f, "cellData1").SmsOut.Select("Message = 'hello'").Length > 0, f);
+			WaitFor(() => Get<CellData>(f, "cellData1").SmsOut.Select("Message = '1+1=2'").Length > 0, f);
+			Assert.False(offUi);
+
+			// no server: the error shows on the window's thread and Send can be pressed again
+			string addr = IPhone.addr;
+			IPhone.addr = "http://127.0.0.1:1/scripts/dphone.php";
+			try
+			{
+				Click(f, "butSMSSend");
+				Form error = Window("MessageBoxForm");
+				Assert.False(Ui(f, () => error.InvokeRequired));
+				Answer(error, DialogResult.OK);
+			}
+			finally { IPhone.addr = addr; }
+			WaitFor(() => Get<Control>(f, "butSMSSend").Enabled, f);
 
 			Click(f, "butSMSHistory");
 			Form history = Window("SMSHistory");

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SMS_Send;
 using Version2_0.Components;
@@ -57,8 +59,11 @@ namespace Version2_0.Tests
 			Assert.True(t1.Selected && p1.Visible); Assert.False(t2.Selected || p2.Visible);
 			Raise(t2, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 			Assert.False(t1.Selected || p1.Visible); Assert.True(t2.Selected && p2.Visible);
-			t1.Enabled = false; Assert.True(p1.Enabled);
-			t2.Enabled = false; Assert.False(p2.Enabled);
+			// space selects a tab, and letting go of the key keeps it selected
+			Raise(t1, "OnKeyDown", new KeyEventArgs(Keys.Space)); Raise(t1, "OnKeyUp", new KeyEventArgs(Keys.Space));
+			Assert.True(t1.Selected && p1.Visible); Assert.False(t2.Selected || p2.Visible);
+			t2.Enabled = false; Assert.True(p2.Enabled);
+			t1.Enabled = false; Assert.False(p1.Enabled);
 		}
 
 		[Fact]
@@ -71,6 +76,39 @@ namespace Version2_0.Tests
 			t.Checked = true; Assert.Equal(1, n);
 			Raise(t, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			Assert.False(t.Checked); Assert.Equal(2, n);
+			// painted before its pictures are given, it draws nothing
+			using (var bmp = new Bitmap(8, 8)) using (var g = Graphics.FromImage(bmp))
+				Raise(t, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 8, 8)));
+		}
+
+		class FlashProbe : ZTab
+		{
+			public Thread Owner; public List<bool> OnOwner = new List<bool>();
+			protected override void OnLayout(LayoutEventArgs e) { lock (OnOwner) OnOwner.Add(Thread.CurrentThread == Owner); base.OnLayout(e); }
+		}
+
+		[Fact]
+		public void ZTabFlashesOnItsOwnThread()
+		{
+			FlashProbe t = App.Ui(App.Main, () => { var p = new FlashProbe { Owner = Thread.CurrentThread, Size = new Size(60, 20) }; p.CreateControl(); p.Flash = true; return p; });
+			int start; lock (t.OnOwner) start = t.OnOwner.Count;
+			App.WaitFor(() => { lock (t.OnOwner) return t.OnOwner.Count >= start + 2; }, null);
+			App.Ui(App.Main, () => { t.Flash = false; t.Dispose(); });
+			lock (t.OnOwner) Assert.All(t.OnOwner, Assert.True);
+		}
+
+		[Fact]
+		public void ZCheckBoxPaintsOnTheGivenSurface()
+		{
+			var c = new ZCheckBox { Text = "Save password", Size = new Size(100, 16), ForeColor = Color.Black };
+			c.CreateControl();
+			using (var bmp = new Bitmap(100, 16))
+			{
+				using (var g = Graphics.FromImage(bmp))
+					Raise(c, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 100, 16)));
+				Assert.Contains(Enumerable.Range(0, 100 * 16), i => bmp.GetPixel(i % 100, i / 100).A > 0);
+			}
+			c.Dispose();
 		}
 
 		[Theory]
@@ -87,12 +125,13 @@ namespace Version2_0.Tests
 		[Fact]
 		public void SmsSplitsLongMessagesIntoNumberedPagesAtSpaces()
 		{
-			string msg = string.Join(" ", Enumerable.Repeat("word", 40));
+			// ten pages or more, so the page numbers take their widest form
+			string msg = string.Join(" ", Enumerable.Repeat("word", 400));
 			var p = new SMS(msg).Pages;
-			Assert.Equal(2, p.Length);
-			Assert.StartsWith("1/2 word", p[0]); Assert.StartsWith("2/2 word", p[1]);
+			Assert.True(p.Length >= 10);
+			Assert.StartsWith("1/" + p.Length + " word", p[0]); Assert.StartsWith("10/" + p.Length + " word", p[9]);
 			Assert.All(p, s => Assert.True(s.Length <= 160));
-			Assert.Equal(msg, string.Concat(p.Select(s => s.Substring(4))).TrimEnd());
+			Assert.Equal(msg, string.Concat(p.Select(s => s.Substring(s.IndexOf(' ') + 1))).TrimEnd());
 		}
 
 		[Fact]
@@ -107,6 +146,14 @@ namespace Version2_0.Tests
 		{
 			Assert.Equal("e52d98c459819a11775936d8dfbb7929", IPhone.HashPassword("secret1"));
 			Assert.Equal("a%26b %26#233;", IPhone.PHPPostEncode("a&b \u00e9"));
+
+			// an amount goes out with a decimal point whatever the culture
+			string sent = null; ZPhone.SingleStringHandler h = s => sent = s;
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			IPhone.OnSendMSG += h;
+			try { Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); IPhone.RechargeNow("alice", "secret1", "1", 12.5); }
+			finally { Thread.CurrentThread.CurrentCulture = culture; IPhone.OnSendMSG -= h; }
+			Assert.EndsWith("&amount=12.5", sent);
 		}
 	}
 }

@@ -11,6 +11,12 @@ namespace Version2_0.Tests
 	[Collection("app")]
 	public class LogonTests
 	{
+		static void Select(frmMain f, string name)
+		{
+			TreeView t = Get<TreeView>(f, "treeView1");
+			t.SelectedNode = t.Nodes.Cast<TreeNode>().First(n => n.Text == name);
+		}
+
 		static string[] Tree(frmMain f)
 		{
 			return Ui(f, () => Get<TreeView>(f, "treeView1").Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + n.ImageIndex).ToArray());
@@ -69,6 +75,7 @@ namespace Version2_0.Tests
 			Logon(f, "carol", "secret3");
 			Server.Stop();
 			WaitFor(() => Get<string>(f, "LoginMessage") == "Connection to server lost", f);
+			Assert.False(Ui(f, () => Get<ZPhone>(f, "thePhone").IsConnected));
 			Assert.True(Ui(f, () => Get<System.Windows.Forms.Timer>(f, "timerReconnect").Enabled));
 			Server.Start();
 			// the reconnect timer logs on again
@@ -123,6 +130,47 @@ namespace Version2_0.Tests
 				Click(Get<Control>(cd, "butApply"));
 			});
 			WaitFor(() => Tree(f).Any(n => n.StartsWith("Zed:")), null);
+			var contacts = Get<CellData>(f, "cellData1").Contacts;
+			CellData.ContactsRow abe = contacts.Rows.Cast<CellData.ContactsRow>().First(c => c.Name == "Abe"), bob = contacts.Rows.Cast<CellData.ContactsRow>().First(c => c.Name == "Bob");
+
+			// Edit with nothing selected opens nothing
+			Ui(f, () => { Get<TreeView>(f, "treeView1").SelectedNode = null; });
+			Click(f, "butEditContact");
+
+			// while Abe's removal is pending, Edit on Bob shows Bob; a name edited and cancelled is dropped
+			Form ed = Ui(f, () => { abe.Delete(); Form d = new ContactDetails(Get<ZPhone>(f, "thePhone"), bob); d.Show(); return d; });
+			Assert.Equal("Bob", Ui(ed, () => Get<Control>(ed, "txtContactName").Text));
+			Ui(ed, () => { Get<Control>(ed, "txtContactName").Text = "Robert"; bob.Name = "Robert"; Click(Get<Control>(ed, "butCancel")); });
+			Assert.Equal("Bob", Ui(f, () => bob.Name));
+			Assert.Equal(DataRowState.Unchanged, Ui(f, () => bob.RowState));
+
+			// a PC name still held by a contact whose removal is pending is refused with its name
+			Ui(f, () => bob.Delete());
+			Click(f, "butAddContact");
+			Form add = Window("ContactDetails");
+			Ui(add, () => { CellData.ContactsRow r = Get<CellData.ContactsRow>(add, "theContact"); r.Name = "Rob"; r["PCName"] = "BobPC"; });
+			ClickAsync(add, Get<Control>(add, "butApply"));
+			Form refused = Window("MessageBoxForm");
+			Assert.Contains("'Bob'", Ui(refused, () => Get<string>(refused, "msgbox_text")));
+			Answer(refused, DialogResult.OK);
+			Ui(add, () => Click(Get<Control>(add, "butCancel")));
+			Ui(f, () => Get<CellData>(f, "cellData1").RejectChanges());
+
+			// a number the server refuses, corrected and applied again, sends only what is still pending
+			Ui(f, () => { Select(f, "Abe"); Click(Get<Control>(f, "butEditContact")); });
+			Form ea = Window("ContactDetails");
+			DataRowView again = null;
+			Ui(ea, () =>
+			{
+				DataView nums = ((DataRowView)ea.BindingContext[Get<DataViewManager>(ea, "dvm"), "Contacts"].Current).CreateChildView("Contacts_Numbers");
+				DataRowView n = nums.AddNew(); n["Number"] = "0288000001"; n["Description"] = "Work"; n.EndEdit();
+				again = nums.AddNew(); again["Number"] = "0288000002"; again["Description"] = "Home"; again.EndEdit();
+				Click(Get<Control>(ea, "butApply"));
+			});
+			Answer(Window("MessageBoxForm"), DialogResult.OK);
+			Ui(ea, () => { again["Description"] = "Cell"; Click(Get<Control>(ea, "butApply")); });
+			WaitFor(() => !ea.Visible, null);
+			Assert.Equal(new[] { "Cell", "Home", "Work" }, Ui(f, () => abe.GetNumbersRows().Select(n => n.Description).OrderBy(d => d).ToArray()));
 
 			// remove it again, answering the question
 			Ui(f, () => { TreeView t = Get<TreeView>(f, "treeView1"); t.SelectedNode = t.Nodes.Cast<TreeNode>().First(n => n.Text == "Zed"); });

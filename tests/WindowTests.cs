@@ -130,7 +130,7 @@ namespace Version2_0.Tests
 			Opened("https://www.signup.example/");
 			frmMain f = LoggedOn("alice", "secret1");
 			Click(f, "picLogo");
-			Opened("http://www.portal.example/login_admin.php?login=1&username=alice&password=secret1");
+			Opened("https://www.portal.example/login_admin.php?login=1&username=alice&password=secret1");
 			LogOff(f);
 		}
 
@@ -172,7 +172,14 @@ namespace Version2_0.Tests
 		[Fact]
 		public void SavedAutoLogonLogsOnAtStart()
 		{
-			Restart(() => { Key.SetValue("Username", "carol"); Key.SetValue("Password", "secret3"); Key.SetValue("Save", "True"); Key.SetValue("Auto", "True"); });
+			LogOff(Main);
+			Click(Main, "chkAutoLogon");
+			Assert.True(Ui(Main, () => ((ZCheckBox)Get<Control>(Main, "chkSavePassword")).Checked));
+			Logon(Main, "carol", "secret3");
+			// the saved password is not kept as it was typed
+			Assert.DoesNotContain("secret3", Key.GetValue("Password").ToString());
+			Assert.NotEqual("", Key.GetValue("Password"));
+			Restart();
 			try { WaitFor(() => State(Main) == "Phone2Phone", null); }
 			finally { Key.SetValue("Auto", "False"); }
 			Assert.True(Ui(Main, () => Get<Control>(Main, "chkAutoLogon") is ZCheckBox c && c.Checked));

@@ -62,10 +62,12 @@ namespace Version2_0
 			dvm = new DataViewManager(c.Table.DataSet);
 
 			// Moves the shared binding position to c so the bound boxes, grid and combo show this
-			// contact. If c is not found, the position is left where it was.
-			for (int i = 0; i < c.Table.Rows.Count; i++)
-				if (c == c.Table.Rows[i])
-					this.BindingContext[dvm, "Contacts"].Position = i;
+			// contact. The position counts the view's rows, which leave out deleted ones. If c is
+			// not found, the position is left where it was.
+			CurrencyManager contacts = (CurrencyManager)this.BindingContext[dvm, "Contacts"];
+			for (int i = 0; i < contacts.Count; i++)
+				if (c == ((DataRowView)contacts.List[i]).Row)
+					contacts.Position = i;
 
 			txtContactName.DataBindings.Add("Text", dvm, "Contacts.Name");
 			txtPCName.DataBindings.Add("Text", dvm, "Contacts.PCName");
@@ -497,7 +499,7 @@ namespace Version2_0
 				{
 					MessageBox.Show(this, 
 						string.Format("The username '{0}' has already been assiciated with '{1}' and can not be reassigned.",
-							theContact.PCName, dv[0].Row["Name"].ToString()),
+							theContact.PCName, dv[0]["Name"].ToString()),
 						this.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
@@ -633,7 +635,7 @@ namespace Version2_0
 
 			DataRowView drv = (DataRowView) this.BindingContext[dvm, "Contacts"].Current;
 			DataView dv2 = drv.CreateChildView("Contacts_Numbers");
-			// Undoes number-row edits only; the contact row itself is left as EndEdit made it.
+			// Undoes the number-row edits, then the contact row's own unsent edits.
 			dv2.RowStateFilter = DataViewRowState.Added | DataViewRowState.ModifiedCurrent | 
 				DataViewRowState.Deleted;
 			System.Collections.IEnumerator enm = dv2.GetEnumerator();
@@ -641,6 +643,7 @@ namespace Version2_0
 			{
 				((DataRowView)enm.Current).Row.RejectChanges();
 			}
+			theContact.RejectChanges();
 			this.Close();
 		}
 
@@ -648,6 +651,11 @@ namespace Version2_0
 		{
 			DataRowView drv = (DataRowView) this.BindingContext[dvm, "Contacts"].Current;
 			DataView dv = drv.CreateChildView("Contacts_Numbers");
+
+			// A new Apply queues afresh: rows already accepted are not sent again.
+			AddNumberMessages.Clear();
+			AddNumberRow.Clear();
+			AddNumberMessagesPointer = 0;
 
 			// Requests are queued in this order: added rows, then deleted, then modified.
 			dv.RowStateFilter = DataViewRowState.Added;
@@ -718,6 +726,12 @@ namespace Version2_0
 
 		private void editMessage_ResponseReceived(ZPhone.Message m, bool result, string description, CellData d)
 		{
+			// Answers arrive on the phone's receive thread; the form is used on its own.
+			if(InvokeRequired)
+			{
+				Invoke(new ZPhone.Message.ResponseReceivedHandler(editMessage_ResponseReceived), new object[]{m, result, description, d});
+				return;
+			}
 			if(result)
 			{
 				// Accepting the contact first makes its original Name the one the service now
@@ -735,6 +749,12 @@ namespace Version2_0
 
 		private void addNumberMessage_ResponseReceived(ZPhone.Message m, bool result, string description, CellData d)
 		{
+			// Answers arrive on the phone's receive thread; the form is used on its own.
+			if(InvokeRequired)
+			{
+				Invoke(new ZPhone.Message.ResponseReceivedHandler(addNumberMessage_ResponseReceived), new object[]{m, result, description, d});
+				return;
+			}
 			if(result)
 			{
 				((DataRow) AddNumberRow[AddNumberMessagesPointer]).AcceptChanges();
@@ -783,6 +803,12 @@ namespace Version2_0
 
 		private void renamePCName_ResponseReceived(ZPhone.Message m, bool result, string description, CellData d)
 		{
+			// Answers arrive on the phone's receive thread; the form is used on its own.
+			if(InvokeRequired)
+			{
+				Invoke(new ZPhone.Message.ResponseReceivedHandler(renamePCName_ResponseReceived), new object[]{m, result, description, d});
+				return;
+			}
 			if(result)
 			{
 				if(theContact.Name != theContact["Name", DataRowVersion.Original].ToString())

@@ -12,7 +12,7 @@ namespace Version2_0
 	/// </summary>
 	public class IPhone
 	{
-		public static string addr = "http://www.phone-server.example/scripts/dphone.php";
+		public static string addr = "https://www.phone-server.example/scripts/dphone.php";
 
 		
 		private const int version = 4;
@@ -63,7 +63,7 @@ namespace Version2_0
         /// Encodes a string to send over PHP.
         /// 
         ///  Characters above 127 are written as numeric character
-        ///  references, and ampersands are escaped.
+        ///  references, and percent signs, plus signs and ampersands are escaped.
         /// </summary>
         public static string PHPPostEncode(string s)
         {
@@ -84,7 +84,7 @@ namespace Version2_0
                     sb.Append(s[i]);
                 }
             }    
-            return sb.ToString().Replace("&", "%26");
+            return sb.ToString().Replace("%", "%25").Replace("+", "%2B").Replace("&", "%26");
         }
         
         /// <summary>
@@ -107,8 +107,14 @@ namespace Version2_0
             }
             //write out post info
             StreamWriter writer = new StreamWriter(request.GetRequestStream());
-            writer.Write(post);
-            writer.Close();
+            try
+            {
+                writer.Write(post);
+            }
+            finally
+            {
+                writer.Close();
+            }
 
 
             //make a post back to the server
@@ -118,6 +124,8 @@ namespace Version2_0
             StreamReader reader = new StreamReader(response.GetResponseStream());
             
             string result = reader.ReadToEnd();
+            reader.Close();
+            response.Close();
 
                     //open a reader for the returned string
             StringReader sr = new StringReader(result);
@@ -154,7 +162,7 @@ namespace Version2_0
 			string post = 
 				"version={0}&clientinfo={1}&username={2}&password={3}";
 
-			post = String.Format(post, version, secret_key, username,
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
 				HashPassword(password) 
 				);
 
@@ -172,8 +180,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&src_num={4}&dst_num={5}&pin_type={6}";
 			post = String.Format(post, version, secret_key, 
-				username, HashPassword(password), src_num, 
-                dst_num, pin_type);
+				Uri.EscapeDataString(username), HashPassword(password), Uri.EscapeDataString(src_num), 
+                Uri.EscapeDataString(dst_num), Uri.EscapeDataString(pin_type));
 
 			return POST(post);
 		}
@@ -186,8 +194,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&action=a&old_e_dst_nick=&old_e_dst_num&e_dst_nick={4}&e_dst_num={5}";
 
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), nick, number);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(nick), Uri.EscapeDataString(number));
 			
 			return POST(post);
 
@@ -203,8 +211,8 @@ namespace Version2_0
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&action=d&old_e_dst_nick=&old_e_dst_num&e_dst_nick={4}&e_dst_num={5}";
 			
 			 
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), nick, number);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(nick), Uri.EscapeDataString(number));
 			
 			return POST(post);
 		}
@@ -218,7 +226,9 @@ namespace Version2_0
 			string newnumber
 			)
 		{
-			DeleteContact(username, password, oldnick, oldnumber);
+			CellData d = DeleteContact(username, password, oldnick, oldnumber);
+			if(d.Errors.Count > 0)
+				return d;
 			return AddContact(username, password, newnick, newnumber);
 		}
 				
@@ -231,8 +241,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&action=a&old_e_src_num=&e_src_num={4}";
 			
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), number);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(number));
 			
 			return POST(post);
 		}
@@ -245,8 +255,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&action=d&old_e_src_num=&e_src_num={4}";
 			
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), number);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(number));
 			
 			return POST(post);
 		}
@@ -258,7 +268,9 @@ namespace Version2_0
 			string newnumber
 			)
 		{
-			DeleteRegisteredNumber(username, password, oldnumber);
+			CellData d = DeleteRegisteredNumber(username, password, oldnumber);
+			if(d.Errors.Count > 0)
+				return d;
 			return AddRegisteredNumber(username, password, newnumber);
 		}
 				
@@ -271,8 +283,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&recharge_now=1&pin_type={4}&amount={5}";
 			
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), pin_type, amount);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(pin_type), amount.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			
 			return POST(post);
 		}
@@ -285,8 +297,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&list_recharge_options=1&pin_type={4}";
 			
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), pin_type);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(pin_type));
 			
 			return POST(post);
 		}
@@ -298,7 +310,7 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&list_calls=1";
 			
-			post = String.Format(post, version, secret_key, username,
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
 				HashPassword(password));
 			
 			return POST(post);
@@ -312,8 +324,8 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&call_record_id={4}";
 			
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), call_id);
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(call_id));
 			
 			return POST(post);
 		}
@@ -332,9 +344,9 @@ namespace Version2_0
 		{
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&sms_from={4}&sms_to={5}&sms_pin_type={6}&sms_message={7}";
 			
-			post = String.Format(post, version, secret_key, username,
-				HashPassword(password), smsfrom, smsto, 
-				sms_pin_type, PHPPostEncode(sms_message));
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
+				HashPassword(password), Uri.EscapeDataString(smsfrom), Uri.EscapeDataString(smsto), 
+				Uri.EscapeDataString(sms_pin_type), PHPPostEncode(sms_message));
 			
 			return POST(post);
 		}
@@ -342,7 +354,7 @@ namespace Version2_0
 		public static CellData SMSHistory(string username, string password)
 		{			
 			string post = "version={0}&clientinfo={1}&username={2}&password={3}&list_sms_out=1";
-			post = String.Format(post, version, secret_key, username,
+			post = String.Format(post, version, secret_key, Uri.EscapeDataString(username),
 				HashPassword(password));
 
 			return POST(post);
@@ -352,14 +364,14 @@ namespace Version2_0
 		public static CellData ListSMSNumbers(string username, string password)
 		{
 			string post = String.Format("version=4&clientinfo=[secret_key]&username={0}&password={1}&list_sms_reg_num=1",
-			                            username, HashPassword(password));
+			                            Uri.EscapeDataString(username), HashPassword(password));
 			return POST(post);
 		}
 		
 		public static CellData ListSMSOut(string username, string password)
 		{
 			string post = String.Format("version=4&clientinfo=[secret_key]&username={0}&password={1}&list_sms_out=1",
-			                            username, HashPassword(password));
+			                            Uri.EscapeDataString(username), HashPassword(password));
 			
 			return POST(post);
 		}		

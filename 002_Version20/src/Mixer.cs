@@ -419,7 +419,8 @@ namespace Version2_0
             int retval2 = 
                 mixerGetControlDetails(m_hMixer, ref details, MIXER_OBJECTF_HMIXER | MIXER_GETCONTROLDETAILSF_LISTTEXT);
 
-            for (int i = 0; i < WaveIn_MUX.cMultipleItems; i++)
+            // Without the list text there are no line IDs to match, so no entry is read.
+            for (int i = 0; retval2 == MMSYSERR_NOERROR && i < WaveIn_MUX.cMultipleItems; i++)
             {
                 // Entry i sits at paDetails + i * cbDetails. For example, entry 2 of 72-byte
                 // entries starts 144 bytes in.
@@ -461,7 +462,11 @@ namespace Version2_0
                         int hr = mixerGetLineControls(m_hMixer, ref mlc, MIXER_OBJECTF_HMIXER | MIXER_GETLINECONTROLSF_ONEBYTYPE);
 
                         if (hr != 0)
+                        {
+                            Marshal.FreeCoTaskMem(mlc.pamxctrl);
+                            Marshal.FreeCoTaskMem(details.paDetails);
                             throw new System.Exception("Unable to access controls");
+                        }
 
                         Mixercontrol = (MIXERCONTROL)Marshal.PtrToStructure(mlc.pamxctrl,
                                 typeof(MIXERCONTROL));
@@ -516,7 +521,10 @@ namespace Version2_0
             hr = mixerGetLineControls(m_hMixer, ref mlc, MIXER_OBJECTF_HMIXER | MIXER_GETLINECONTROLSF_ONEBYTYPE);
             
             if (hr != 0)
+            {
+               Marshal.FreeCoTaskMem(mlc.pamxctrl);
                throw new System.Exception("Unable to access controls");
+            }
 
             MixerControl = (MIXERCONTROL)Marshal.PtrToStructure(mlc.pamxctrl, typeof(MIXERCONTROL));
             Marshal.FreeCoTaskMem(mlc.pamxctrl);
@@ -525,7 +533,8 @@ namespace Version2_0
 
         /// <summary>
         /// Reads one channel of an unsigned control, treating all channels as one value. The result
-        /// is in raw control units, whose range the control reports in lMinimum and lMaximum.
+        /// is in raw control units, whose range the control reports in lMinimum and lMaximum. A
+        /// failed read throws.
         /// </summary>
         private int GetVolume(int contolID)
         {
@@ -537,13 +546,15 @@ namespace Version2_0
             Details.cbDetails = Marshal.SizeOf(typeof(MIXERCONTROLDETAILS_UNSIGNED));
             Details.paDetails = Marshal.AllocCoTaskMem(Details.cbDetails);
 
-            mixerGetControlDetails(m_hMixer, ref Details, MIXER_GETCONTROLDETAILSF_VALUE);
+            int retval = mixerGetControlDetails(m_hMixer, ref Details, MIXER_GETCONTROLDETAILSF_VALUE);
 
             MIXERCONTROLDETAILS_UNSIGNED mcdu = (MIXERCONTROLDETAILS_UNSIGNED)
                     Marshal.PtrToStructure(Details.paDetails,
                                 typeof(MIXERCONTROLDETAILS_UNSIGNED));
 
             Marshal.FreeCoTaskMem(Details.paDetails);
+            if (retval != MMSYSERR_NOERROR)
+                throw new System.Exception("Unable to read control");
             return mcdu.dwValue;
         }
 

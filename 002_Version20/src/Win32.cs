@@ -138,15 +138,15 @@ namespace Version2_0
 			public int cbSize;
 			public RECT rcWindow;
 			public RECT rcClient;
-			public ulong dwStyle;
-			public ulong dwExStyle;
-			public ulong dwWindowStatus;
+			public uint dwStyle;
+			public uint dwExStyle;
+			public uint dwWindowStatus;
 			public System.UInt32 cxWindowBorders;
 			public System.UInt32 cyWindowBorders;
 			public System.UInt16 atomWindowType;
 			public System.UInt16 wCreatorVersion;
 
-			public WINDOWINFO( RECT rcWindow, RECT rcClient, ulong dwStyle, ulong dwExStyle, ulong dwWindowStatus, System.UInt32 cxWindowBorders, System.UInt32 cyWindowBorders, System.UInt16 atomWindowType, System.UInt16 wCreatorVersion )
+			public WINDOWINFO( RECT rcWindow, RECT rcClient, uint dwStyle, uint dwExStyle, uint dwWindowStatus, System.UInt32 cxWindowBorders, System.UInt32 cyWindowBorders, System.UInt16 atomWindowType, System.UInt16 wCreatorVersion )
 			{
 				this.cbSize = Marshal.SizeOf( typeof( WINDOWINFO ) );
 				this.rcWindow = rcWindow;
@@ -281,9 +281,9 @@ namespace Version2_0
 			);
 
 		[ DllImport( "user32.dll" ) ]
-		public static extern long SetWindowLong( IntPtr hWnd, int nIndex, long dwNewLong );
+		public static extern int SetWindowLong( IntPtr hWnd, int nIndex, int dwNewLong );
 		[ DllImport( "user32.dll" ) ]
-		public static extern long GetWindowLong( IntPtr hWnd, int nIndex );
+		public static extern int GetWindowLong( IntPtr hWnd, int nIndex );
 
 		/// <summary>
 		/// Each call flips the window's flash state one step. Repeated calls are needed for a

@@ -82,7 +82,7 @@ namespace Version2_0
 		protected override void OnPaint(PaintEventArgs e) 
 		{ 
 			base.OnPaint(e);
-			Graphics g=CreateGraphics();
+			Graphics g=e.Graphics;
 
 			if(ButtonStyle==Style.TickBox)
 				g.DrawImage(mChecked?ticked:notTicked,0,0);
@@ -96,7 +96,7 @@ namespace Version2_0
 			// vertically. With Height 16 and a text height of 13, y is 1.5.
 			PointF p=new PointF(ticked.Width+4,(Height-stringSize.Height)/2);
 			g.DrawString(sText,Font,oTextColour,p);
-			g.Dispose();
+			oTextColour.Dispose();
 		}
 
 

@@ -264,6 +264,9 @@ AddContactRequest_ContactNameIsRequired=9004
 			{
 				// Cleared so that a reconnect after a forced close resumes the receive loop.
 				forceDisconnect=false;
+				// The last session's socket has ended by now and is released before it is replaced.
+				if(theSocket!=null)
+					theSocket.Close();
 				// Create a TCP/IP socket.
 				IPHostEntry localHostEntry= Dns.Resolve(hostname);
 					
@@ -333,6 +336,7 @@ AddContactRequest_ContactNameIsRequired=9004
 					// OnLogout rather than OnConnectionLost.
 					if(this.mConnected)
 					{
+						this.mConnected=false;
 						if(OnConnectionLost !=null)
 							OnConnectionLost();				
 					}
@@ -488,7 +492,8 @@ AddContactRequest_ContactNameIsRequired=9004
 				OnResponseReceived(theData.Results[i].msgID,theData.Results[i].Result);
 				
 			
-				messages.Remove(theData.Results[i].msgID);
+				lock(PendingMessages)
+					PendingMessages.Remove(theData.Results[i].msgID);
 			}
 			
 			for(int i=0;i<theData.Notify.Count;i++)
@@ -502,6 +507,7 @@ AddContactRequest_ContactNameIsRequired=9004
 						// forceDisconnect is set before Close so the pending receive does not
 						// re-arm.
 						forceDisconnect=true;
+						mConnected=false;
 						theSocket.Close();
 						if(OnMultipleLogon !=null)
 							OnMultipleLogon();
@@ -557,6 +563,7 @@ AddContactRequest_ContactNameIsRequired=9004
 						// Invalid credentials close the connection, and forceDisconnect stops the
 						// receive loop.
 						forceDisconnect=true;
+						mConnected=false;
 						theSocket.Close();
 						if(OnInvalidUserPass !=null)
 							OnInvalidUserPass();
@@ -604,7 +611,14 @@ AddContactRequest_ContactNameIsRequired=9004
 		}
 		private void WriteCallBack(IAsyncResult ar)
 		{
-			theSocket.EndSend(ar);
+			try
+			{
+				theSocket.EndSend(ar);
+			}
+			catch(SocketException)
+			{
+				// A send cut short by a log off or a lost connection; the read side reports the end.
+			}
 		}
 		public int Logon(string username, string password)
 		{

@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Text.RegularExpressions;// .cs file needs this to run regex
 using System.Data;
 using System.Threading;
+using System.Text;
+using System.Security.Cryptography;
 
 namespace Version2_0
 {
@@ -87,7 +89,7 @@ namespace Version2_0
 			else
 			{
 				if(MessageBox.Show(this, "This action will disconnect you from all current calls. Proceed?", 
-				ProductName, MessageBoxButtons.OK, MessageBoxIcon.Question) == DialogResult.OK)
+				ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
 					thePhone.Logoff();
 			}
 		}
@@ -128,7 +130,7 @@ namespace Version2_0
 			if(chkSavePassword.Checked)
 			{
 				Entry.UserApplicationRegistryKey.SetValue("Username", txtUsername.Text);
-				Entry.UserApplicationRegistryKey.SetValue("Password", txtPassword.Text);
+				Entry.UserApplicationRegistryKey.SetValue("Password", ProtectPassword(txtPassword.Text));
 			}
 			else
 			{
@@ -152,9 +154,36 @@ namespace Version2_0
 			{
 				CellData cd = new CellData();
 				FileStream fs = new FileStream(path, FileMode.Open);
-				cd.ReadXml(fs);
-				fs.Close();
+				try
+				{
+					cd.ReadXml(fs);
+				}
+				finally
+				{
+					fs.Close();
+				}
 				cellData1.Merge(cd.MissedCalls);
+			}
+		}
+
+		/// <summary>
+		/// The saved password is kept encrypted for the current user. A value saved in plain text
+		/// by an earlier version is read as it is.
+		/// </summary>
+		private static string ProtectPassword(string password)
+		{
+			return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+		}
+
+		private static string UnprotectPassword(string saved)
+		{
+			try
+			{
+				return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(saved), null, DataProtectionScope.CurrentUser));
+			}
+			catch(Exception)
+			{
+				return saved;
 			}
 		}
 
@@ -351,18 +380,28 @@ namespace Version2_0
 			t.Start();
 		}
 
+		/// <summary>
+		/// Runs on a worker thread: the controls and the data set are used on the UI thread.
+		/// </summary>
 		private void GetSMSHistory()
 		{
 			try
 			{
-				CellData sms = IPhone.ListSMSOut(txtUsername.Text, txtPassword.Text);
-				cellData1.SmsOut.Clear();
-				cellData1.Merge(sms.SmsOut);
-				cellData1.SmsOut.AcceptChanges();
+				string username = null, password = null;
+				Invoke(new MethodInvoker(delegate { username = txtUsername.Text; password = txtPassword.Text; }));
+				CellData sms = IPhone.ListSMSOut(username, password);
+				Invoke(new MethodInvoker(delegate
+				{
+					cellData1.SmsOut.Clear();
+					cellData1.Merge(sms.SmsOut);
+					cellData1.SmsOut.AcceptChanges();
+				}));
 			}
 			catch(Exception)
 			{
-				MessageBox.Show(this, "Error contacting server", ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				// Nothing is shown once the window is gone.
+				if(IsHandleCreated)
+					Invoke(new MethodInvoker(delegate { MessageBox.Show(this, "Error contacting server", ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); }));
 			}
 		}
 
@@ -418,22 +457,41 @@ namespace Version2_0
 			t.Start();
 		}
 
+		/// <summary>
+		/// Runs on a worker thread: the number is resolved and the controls are read on the UI
+		/// thread, and every outcome gives the Send button back.
+		/// </summary>
 		private void SendSMS()
 		{
-			bool found;
-			string number = ResolveNumber(txtSMSTo.Text, out found);
+			bool found = false;
+			string number = null, username = null, password = null, from = null, pin = null, text = null;
+			Invoke(new MethodInvoker(delegate
+			{
+				number = ResolveNumber(txtSMSTo.Text, out found);
+				username = txtUsername.Text; password = txtPassword.Text; from = cboSMSFrom.Text;
+				pin = cboSMSPIN.SelectedValue.ToString(); text = txtSMSMsg.Text.Trim();
+			}));
+			if(!found)
+			{
+				Invoke(new MethodInvoker(delegate { Message = "You have entered an invalid number"; butSMSSend.Enabled = true; }));
+				return;
+			}
 
 			try
 			{
-				CellData cd = IPhone.SendSMS(txtUsername.Text, txtPassword.Text, cboSMSFrom.Text,
-					number, cboSMSPIN.SelectedValue.ToString(), txtSMSMsg.Text.Trim());
+				CellData cd = IPhone.SendSMS(username, password, from,
+					number, pin, text);
 				
 				this.Invoke(new ZPhone.SingleStringHandler(SendSMS_Completed), new Object[] 
 					{(cd.Errors.Count == 0) ? cd.Phone[0].PhoneStatus : cd.Errors[0].Description});
 			}
 			catch(Exception)
 			{
-				MessageBox.Show(this, "Error contacting server", ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				Invoke(new MethodInvoker(delegate
+				{
+					butSMSSend.Enabled = true;
+					MessageBox.Show(this, "Error contacting server", ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}));
 			}
 		}
 
@@ -476,7 +534,6 @@ namespace Version2_0
 						case 1:	// found 1
 							DataView dv2 = dv[0].CreateChildView("Contacts_Numbers");
 							dv2.RowFilter = "DefaultNumber = 1";
-							found = true;
 							switch(dv2.Count)
 							{
 								case 0:	// no default number for contact
@@ -583,6 +640,8 @@ namespace Version2_0
 				remoteUser = txtPC2PhoneTo.Text;
 				axH323.Connect();
 			}
+			else	// refused: the error itself comes through OnError
+				CurrentPhoneState = PhoneState.Idle;
 		}
 
 		private void axH323_Connected(object sender, AxVOIPLib._IH323Events_ConnectedEvent e)
@@ -733,6 +792,12 @@ namespace Version2_0
 			if(InvokeRequired)
 			{
 				Invoke(new ZPhone.GetIDHandler(thePhone_OnConferenceCreate), new Object[] {result, ID});
+				return;
+			}
+			if(!result)	// refused: the error itself comes through OnError
+			{
+				mConferenceMaster = false;
+				CurrentPhoneState = PhoneState.Idle;
 				return;
 			}
 			conferenceID = ID;

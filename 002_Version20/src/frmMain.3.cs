@@ -287,6 +287,7 @@ namespace Version2_0
 
 			//reject
 			thePhone.RejectInvite(remoteUser,f.Message);
+			f.Dispose();
 
 			CurrentPhoneState=PhoneState.Idle;
 		}
@@ -332,6 +333,8 @@ namespace Version2_0
 			CellData.ContactsRow r;
 			DataRowView d;
 			CellData.NumbersRow n;
+			if(treeView1.SelectedNode==null)
+				return;
 			if(treeView1.SelectedNode.Tag.GetType()==typeof(DataRowView))
 			{
 				d = (DataRowView)treeView1.SelectedNode.Tag;
@@ -845,6 +848,8 @@ namespace Version2_0
         {
             thePhone.OnReceiveMSG -= debug_sendMsg;
             thePhone.OnSendMSG -= debug_receiveMsg;
+            IPhone.OnReceiveMSG -= debug_sendMsg;
+            IPhone.OnSendMSG -= debug_receiveMsg;
         }
 
 		private void txtSecret_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -885,10 +890,13 @@ namespace Version2_0
 			//original hyper link
 			if(thePhone.IsConnected)
 			{
+				// Runs on a worker thread, so the boxes are read on the UI thread.
+				string username = null, password = null;
+				Invoke(new MethodInvoker(delegate { username = txtUsername.Text; password = txtPassword.Text; }));
 				if(Entry.alphamode)
-					Entry.OpenUrl(string.Format("http://omega.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(txtUsername.Text),Uri.EscapeDataString(txtPassword.Text))); 
+					Entry.OpenUrl(string.Format("https://omega.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(username),Uri.EscapeDataString(password))); 
 				else
-					Entry.OpenUrl(string.Format("http://www.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(txtUsername.Text),Uri.EscapeDataString(txtPassword.Text))); 
+					Entry.OpenUrl(string.Format("https://www.portal.example/login_admin.php?login=1&username={0}&password={1}",Uri.EscapeDataString(username),Uri.EscapeDataString(password))); 
 			}
 			else
 				Entry.OpenUrl("http://www.portal.example/"); 

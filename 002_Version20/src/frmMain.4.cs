@@ -87,7 +87,7 @@ namespace Version2_0
 			
 			// Load username and password from the applications registry
 			txtUsername.Text		= Entry.UserApplicationRegistryKey.GetValue("Username", "").ToString();
-			txtPassword.Text		= Entry.UserApplicationRegistryKey.GetValue("Password", "").ToString();
+			txtPassword.Text		= UnprotectPassword(Entry.UserApplicationRegistryKey.GetValue("Password", "").ToString());
 			chkSavePassword.Checked	= (Entry.UserApplicationRegistryKey.GetValue("Save", Boolean.FalseString).ToString().Equals(Boolean.TrueString));
 			chkAutoLogon.Checked	= (Entry.UserApplicationRegistryKey.GetValue("Auto", Boolean.FalseString).ToString().Equals(Boolean.TrueString));
 
@@ -216,6 +216,8 @@ namespace Version2_0
 						rk.DeleteValue(ProductName);
 				}
 			}
+			rk.Close();
+			f.Dispose();
 		}
 		/// <summary>
 		/// Hidden from the taskbar means owned by a hidden dummy form; the tray icon is shown
@@ -704,9 +706,8 @@ namespace Version2_0
 			if (CurrentGUIState == State.Login)
 			{
 				// The version text is only drawn on the login screen, at mVersionPoint.
-				Graphics g	= this.CreateGraphics();
-				g.DrawString(string.Format("{0}.{1}", Entry.MajorVersion, Entry.MinorVersion), this.Font, new System.Drawing.SolidBrush(Color.Black), mVersionPoint);
-				g.Dispose();
+				Graphics g	= e.Graphics;
+				g.DrawString(string.Format("{0}.{1}", Entry.MajorVersion, Entry.MinorVersion), this.Font, Brushes.Black, mVersionPoint);
 			}
 		}
 		private void frmMain_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -17,7 +17,7 @@ namespace Version2_0
 			switch(e.ListChangedType) {
 				case System.ComponentModel.ListChangedType.ItemAdded :
 					CellData.CallListRow r  = (CellData.CallListRow)dvCallList[e.NewIndex].Row;
-					lstCurrentPhone2PhoneCalls.Items.Add(
+					lstCurrentPhone2PhoneCalls.Items.Insert(e.NewIndex,
 						string.Format("{0} To {1}", 
 										LookUpNumber(r.From), 
 										LookUpNumber(r.To))

@@ -268,7 +268,7 @@ namespace Version2_0
 			string msg = "";
 			try
 			{
-				CellData d = IPhone.GetDetails(Entry.UserApplicationRegistryKey.GetValue("Username", "").ToString(), Entry.UserApplicationRegistryKey.GetValue("Password", "").ToString());
+				CellData d = IPhone.GetDetails(Entry.UserApplicationRegistryKey.GetValue("Username", "").ToString(), UnprotectPassword(Entry.UserApplicationRegistryKey.GetValue("Password", "").ToString()));
 				for (int i = 0; i < d.Errors.Count; i++)
 					if (d.Errors[i].ID == IPhone.IncorrectVersion)
 						msg = "A newer version is needed, please download it";

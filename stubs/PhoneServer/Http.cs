@@ -21,7 +21,8 @@ namespace PhoneServer
 					string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
 					if (body == "") body = ctx.Request.Url.Query.TrimStart('?');
 					string doc;
-					lock (sync) doc = Form(new Q(body, Uri.UnescapeDataString));
+					// Form decoding, as a web server's: + is a space, %XX a byte.
+					lock (sync) doc = Form(new Q(body, v => Uri.UnescapeDataString(v.Replace('+', ' '))));
 					byte[] b = Encoding.UTF8.GetBytes(doc);
 					ctx.Response.ContentType = "text/xml; charset=utf-8";
 					ctx.Response.OutputStream.Write(b, 0, b.Length);
@@ -31,7 +32,7 @@ namespace PhoneServer
 			}
 		}
 
-		// IPhone sends values as they are, except the SMS text (& as %26, characters above 127 as &#N;).
+		// IPhone sends form-encoded values; in the SMS text, characters above 127 come as &#N;.
 		string Form(Q q)
 		{
 			var a = accounts.Find(k => Eq(k.User, q["username"]) && Eq(k.Hash, q["password"]));

@@ -4,12 +4,12 @@
 #include <stdint.h>
 #include <stdlib.h>
 
-typedef struct win { void *h; int64_t style, exstyle; struct win *next; } win;
+typedef struct win { void *h; int32_t style, exstyle; struct win *next; } win;
 static win *wins;
 static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
 
 /* GWL_STYLE (-16) or GWL_EXSTYLE (-20) of window h, made on first use; NULL for other indexes. Call locked. */
-static int64_t *word(void *h, int i)
+static int32_t *word(void *h, int i)
 {
 	win *w;
 	if (i != -16 && i != -20)
@@ -19,18 +19,18 @@ static int64_t *word(void *h, int i)
 	return !w ? NULL : i == -20 ? &w->exstyle : &w->style;
 }
 
-int64_t GetWindowLong(void *h, int i)
+int32_t GetWindowLong(void *h, int i)
 {
-	int64_t *p, r;
+	int32_t *p, r;
 	pthread_mutex_lock(&mu);
 	r = (p = word(h, i)) ? *p : 0;
 	pthread_mutex_unlock(&mu);
 	return r;
 }
 
-int64_t SetWindowLong(void *h, int i, int64_t v)
+int32_t SetWindowLong(void *h, int i, int32_t v)
 {
-	int64_t *p, r = 0;
+	int32_t *p, r = 0;
 	pthread_mutex_lock(&mu);
 	if ((p = word(h, i))) { r = *p; *p = v; }
 	pthread_mutex_unlock(&mu);
@@ -41,11 +41,11 @@ int64_t SetWindowLong(void *h, int i, int64_t v)
 int SetWindowPos(void *h, void *after, int x, int y, int cx, int cy, unsigned f)
 {
 	intptr_t a = (intptr_t)after;
-	int64_t *p;
+	int32_t *p;
 	if (a == -1 || a == -2) {
 		pthread_mutex_lock(&mu);
 		if ((p = word(h, -20)))
-			*p = a == -1 ? *p | 8 : *p & ~(int64_t)8;
+			*p = a == -1 ? *p | 8 : *p & ~(int32_t)8;
 		pthread_mutex_unlock(&mu);
 	}
 	return 1;

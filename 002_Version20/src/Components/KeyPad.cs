@@ -154,7 +154,7 @@ namespace Version2_0.Components
             this.butOne.Location = new Point(8, 8);
             this.butOne.Name = "butOne";
             this.butOne.Size = new Size(0x20, 0x20);
-            this.butOne.TabIndex = 0x4f;
+            this.butOne.TabIndex = 0x43;
             this.butOne.Text = "1";
             this.butOne.Click += new EventHandler(this.butOne_Click);
             base.Controls.Add(this.butHash);

@@ -74,6 +74,8 @@ namespace Version2_0.Components
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout (levent);
+			if(mImage != null)
+				mImage.Dispose();
 			if(Enabled)
 			{
 				// enabled
@@ -117,6 +119,7 @@ namespace Version2_0.Components
 			// both sides.
 			PointF p = new PointF((Width - size.Width) / 2, (Height - size.Height) / 2);
 			e.Graphics.DrawString(s, this.Font, b, p);
+			b.Dispose();
 		}
 
 		/// <summary>
@@ -187,6 +190,9 @@ namespace Version2_0.Components
 			bmp_left.UnlockBits(bmp_left_data);
 			bmp_stretcher.UnlockBits(bmp_stretcher_data);
 			bmp_right.UnlockBits(bmp_right_data);
+			bmp_left.Dispose();
+			bmp_stretcher.Dispose();
+			bmp_right.Dispose();
 
 			
 			bmp.UnlockBits(bmd);

@@ -76,6 +76,8 @@ namespace Version2_0.Components
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout (levent);
+			if(mImage != null)
+				mImage.Dispose();
 			if(Enabled)
 			{
 				// enabled
@@ -113,6 +115,7 @@ namespace Version2_0.Components
 			SizeF size = e.Graphics.MeasureString(s, this.Font);
 			PointF p = new PointF((Width - size.Width) / 2, (Height - size.Height) / 2);
 			e.Graphics.DrawString(s, this.Font, b, p);
+			b.Dispose();
 		}
 
 		/// <summary>

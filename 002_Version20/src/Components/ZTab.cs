@@ -119,6 +119,7 @@ namespace Version2_0.Components
 		{
 			if( disposing )
 			{
+				timer.Dispose();
 				if(components != null)
 				{
 					components.Dispose();
@@ -132,6 +133,7 @@ namespace Version2_0.Components
 			base.OnLayout (levent);
 			if(Created)
 			{
+				mImage.Dispose();
 				// The flash phase wins over everything. After it, disabled, hover or focus give
 				// the same image whether selected or not. Only the idle enabled state shows the
 				// selection.
@@ -181,6 +183,7 @@ namespace Version2_0.Components
 			PointF p=new PointF((Width-stringSize.Width)/2,(Height-stringSize.Height)/2-2);
 			e.Graphics.TextRenderingHint=System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 			e.Graphics.DrawString(sText,Font,oTextColour,p);
+			oTextColour.Dispose();
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
@@ -229,17 +232,18 @@ namespace Version2_0.Components
 		}
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
-			Selected=false;
 			base.OnKeyUp (e);
 		}
 
 		/// <summary>
-		/// Each tick flips the highlight phase and rebuilds the image.
+		/// Each tick flips the highlight phase and rebuilds the image. The timer ticks on a pool
+		/// thread, so the image is rebuilt on the tab's own thread.
 		/// </summary>
 		private void flash(object o)
 		{
 			flashOn=!flashOn;
-			PerformLayout();
+			if(IsHandleCreated)
+				BeginInvoke(new MethodInvoker(PerformLayout));
 		}
 		#region Component Designer generated code
 		/// <summary> 

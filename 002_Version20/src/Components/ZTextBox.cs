@@ -38,7 +38,7 @@ namespace Version2_0.Components {
     protected override void OnPaint(PaintEventArgs e) {
       base.OnPaint (e);
 
-      Graphics g = CreateGraphics();
+      Graphics g = e.Graphics;
       g.SmoothingMode = SmoothingMode.AntiAlias;
       // The tab runs 100 px along the top and slants out to 130 px at y = Label_Height, with the
       // top-left corner cut by 2 px.
@@ -50,18 +50,22 @@ namespace Version2_0.Components {
         new Point(0, 2)
       };
 
-      g.FillPolygon (new SolidBrush(Color.FromArgb(106, 103, 96)), points);
+      SolidBrush bFill = new SolidBrush(Color.FromArgb(106, 103, 96));
+      g.FillPolygon (bFill, points);
 
-      Pen pStroke = new Pen (new SolidBrush(Color.FromArgb(187, 183, 175)), 1.0f);
+      Pen pStroke = new Pen (Color.FromArgb(187, 183, 175), 1.0f);
 
       // Subtracting the pen width keeps the right and bottom edges inside the client area, so a
       // width of 200 draws the right edge at x 199.
       g.DrawRectangle (pStroke, 0, Label_Height, Width - pStroke.Width, Height - Label_Height - pStroke.Width);
 
-      g.DrawString (Label, Font_Label, new SolidBrush (LabelColor),
+      SolidBrush bLabel = new SolidBrush (LabelColor);
+      g.DrawString (Label, Font_Label, bLabel,
         new PointF(2,0)
       );
-      g.Dispose ();
+      bFill.Dispose ();
+      pStroke.Dispose ();
+      bLabel.Dispose ();
     }
 
     protected override void OnCreateControl() {

@@ -40,17 +40,17 @@ namespace Version2_0.Components
 
 		public Image Up {
 			get { return mUp; }
-			set { mUp = value; }
+			set { mUp = value; Invalidate(); }
 		}
 
 		public Image Over {
 			get { return mOver; }
-			set { mOver = value; }
+			set { mOver = value; Invalidate(); }
 		}
 
 		public Image Down {
 			get { return mDown; }
-			set { mDown = value; }
+			set { mDown = value; Invalidate(); }
 		}
 
 		public bool    Checked {
@@ -105,14 +105,15 @@ namespace Version2_0.Components
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			// Hover wins, so the checked picture is hidden while the pointer is over the control.
+			// An image not yet assigned draws nothing.
 			if (Hover) {
-				e.Graphics.DrawImage (mOver, 0, 0);
+				if (mOver != null) e.Graphics.DrawImage (mOver, 0, 0);
 			}
 			else if (Checked) {
-				e.Graphics.DrawImage (mDown, 0, 0);
+				if (mDown != null) e.Graphics.DrawImage (mDown, 0, 0);
 			}
 			else {
-				e.Graphics.DrawImage (mUp, 0, 0);
+				if (mUp != null) e.Graphics.DrawImage (mUp, 0, 0);
 			}
 		}
 

@@ -69,9 +69,9 @@ namespace SMS_Send
                 while (i < parts.Length)
                 {
                     string tmp = "";
-                    // Build a string out of the spaces, each text together can only
-                    // be len - numpages" (where numpages is like "10/10 ") long
-                    while (i < parts.Length && tmp.Length + parts[i].Length + "99/99 ".Length <= len)
+                    // Build a string out of the spaces, each text together with its
+                    // trailing space can only be len - numpages" (where numpages is like "10/10 ") long
+                    while (i < parts.Length && tmp.Length + parts[i].Length + " ".Length + "99/99 ".Length <= len)
                     {
                         tmp += parts[i++] + " ";
                     }
