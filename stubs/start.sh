@@ -6,7 +6,7 @@ cd "$(dirname "$0")/.."
 dotnet build Version2_0.slnx -nologo -v q -clp:NoSummary
 BIN=002_Version20/bin/Debug/net48
 sed -i -e 's|value="billing.voiceprovider.example"|value="127.0.0.1"|' \
-  -e 's|value="http://www.phone-server.example/scripts/dphone.php"|value="http://127.0.0.1:1780/scripts/dphone.php"|' "$BIN/Version2_0.exe.config"
+  -e 's|value="https://www.phone-server.example/scripts/dphone.php"|value="http://127.0.0.1:1780/scripts/dphone.php"|' "$BIN/Version2_0.exe.config"
 # The server runs until its standard input ends: a sleep of the script's own holds it open.
 exec 3< <(exec sleep infinity)
 HOLD=$!
