@@ -106,6 +106,13 @@ namespace Version2_0
 
 		private void InviteUser_ResponseReceived(ZPhone.Message m, bool result, string description, CellData d)
 		{
+			//was the invocation necessary
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new ZPhone.Message.ResponseReceivedHandler(InviteUser_ResponseReceived), new object[]{m,result,description,d});
+				return;
+			}
+
 			if(!result)
 			{
 				//user doesnt exist or is offline
