@@ -173,7 +173,7 @@ namespace Version2_0.Tests
 			Assert.Equal(new[] { "Cell", "Home", "Work" }, Ui(f, () => abe.GetNumbersRows().Select(n => n.Description).OrderBy(d => d).ToArray()));
 
 			// remove it again, answering the question
-			Ui(f, () => { TreeView t = Get<TreeView>(f, "treeView1"); t.SelectedNode = t.Nodes.Cast<TreeNode>().First(n => n.Text == "Zed"); });
+			Ui(f, () => Select(f, "Zed"));
 			f.BeginInvoke(new MethodInvoker(() => Click(Get<Control>(f, "butRemoveContact"))));
 			Answer(Window("MessageBoxForm"), DialogResult.OK);
 			WaitFor(() => !Tree(f).Any(n => n.StartsWith("Zed:")), null);
